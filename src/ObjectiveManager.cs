@@ -25,7 +25,7 @@ public class ObjectiveManager : MonoBehaviour {
 
 				if (!instance) {
 					// Needs a prefab named _ObjectiveManager in Resources.
-					instance = Instantiate(Resources.Load("_ObjectiveManager")) as ObjectiveManager;
+					instance = Instantiate(Resources.Load("_ObjectiveManager", typeof(ObjectiveManager))) as ObjectiveManager;
 				}
 			}
 
