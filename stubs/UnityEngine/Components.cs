@@ -9,12 +9,11 @@ namespace UnityEngine
 	{
 		public Vector2 velocity;
 		public bool isKinematic;
-		public float mass = 1f;
 
-		// A force acts over one physics step.
+		// A force acts over one physics step on a body of mass 1.
 		public void AddForce(Vector2 force)
 		{
-			if (!isKinematic) velocity += force * (Time.fixedDeltaTime / mass);
+			if (!isKinematic) velocity += force * Time.fixedDeltaTime;
 		}
 	}
 
@@ -35,10 +34,10 @@ namespace UnityEngine
 	{
 		internal static readonly HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
 
-		public static void IgnoreCollision(Collider2D collider1, Collider2D collider2, bool ignore = true)
+		public static void IgnoreCollision(Collider2D collider1, Collider2D collider2)
 		{
-			if (ignore) { ignored.Add((collider1, collider2)); ignored.Add((collider2, collider1)); }
-			else { ignored.Remove((collider1, collider2)); ignored.Remove((collider2, collider1)); }
+			ignored.Add((collider1, collider2));
+			ignored.Add((collider2, collider1));
 		}
 
 		public static bool GetIgnoreCollision(Collider2D collider1, Collider2D collider2) { return ignored.Contains((collider1, collider2)); }

@@ -139,7 +139,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return self; } }
 		public bool activeInHierarchy { get { return self && (transform.parent is null || transform.parent.gameObject.activeInHierarchy); } }
 		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
@@ -233,9 +232,7 @@ namespace UnityEngine
 		internal double readyTime;
 	}
 
-	public class YieldInstruction {}
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 
@@ -274,7 +271,6 @@ namespace UnityEngine
 		public Vector3 localScale = Vector3.one;
 
 		public Transform parent { get { return parentTransform; } }
-		public int childCount { get { return children.Count; } }
 		public int GetSiblingIndex() { return parent is null ? 0 : parent.children.IndexOf(this); }
 
 		public Vector3 lossyScale { get { return parent is null ? localScale : Vector3.Scale(parent.lossyScale, localScale); } }
