@@ -84,8 +84,8 @@ using UnityEngine;
 		public static void PlayMusic (AudioClip clip) {
 			MusicSource.volume = MusicVolume / 100f;
 
-			// Requesting the clip already assigned does not restart it.
-			if (MusicSource.clip != clip) {
+			// Requesting the clip already playing does not restart it.
+			if (MusicSource.clip != clip || !MusicSource.isPlaying) {
 				MusicSource.clip = clip;
 				MusicSource.Play();
 			}

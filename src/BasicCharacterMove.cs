@@ -73,7 +73,7 @@ public class BasicCharacterMove : MonoBehaviour {
 
 	private void Update ()
 	{
-		if (Input.GetMouseButtonUp(0))
+		if (alive && Input.GetMouseButtonUp(0))
 		{
 			// Released along the swing, scaled by per-second rotation and force, e.g. 15 * 1.1 *
 			// 10 = 165 degrees/s times 1.1 times -10.
@@ -86,7 +86,7 @@ public class BasicCharacterMove : MonoBehaviour {
 			force = 0;
 		}
 
-		if(Input.GetMouseButtonUp(1))
+		if(alive && Input.GetMouseButtonUp(1))
 		{
 			rigidbody2D.isKinematic = false;
 

@@ -15,6 +15,8 @@ public class ShuttleActor : Actor {
 
 	public string endScene = string.Empty;
 
+	private bool leftBehind;
+
 	public override void CollisionEnter (Actor collisionActor) {
 		base.CollisionEnter (collisionActor);
 
@@ -29,8 +31,9 @@ public class ShuttleActor : Actor {
 	private void Update () {
 		transform.Translate(direction * Time.deltaTime * speed);
 
-		if (Vector3.Distance(russian.transform.position, transform.position) > maxAllowedDistance) {
-			// Runs every frame while out of range, so the view is reopened repeatedly.
+		if (!leftBehind && Vector3.Distance(russian.transform.position, transform.position) > maxAllowedDistance) {
+			// Opened once, so closing the view is not undone while out of range.
+			leftBehind = true;
 			UI.OpenView(ViewId.Death, true);
 		}
 	}

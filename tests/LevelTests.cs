@@ -200,6 +200,8 @@ public class LevelTests : GameTest
 		Assert.True(music.isPlaying);
 		Engine.Run(0.2f);
 		Assert.False(music.isPlaying);
+		AudioManager.PlayMusic(test.clip);
+		Assert.True(music.isPlaying);
 	}
 
 	[Fact]
