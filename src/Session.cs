@@ -27,11 +27,7 @@ public static class Session
 		return GetData(id, SessionDataType.Session, defaultValue);
 	}
 
-	/// <summary>
-	/// This overload reads the string bucket; a call with an int default binds to the int overload
-	/// instead.
-	/// </summary>
-	public static string GetInt(string id, string defaultValue = "")
+	public static string GetString(string id, string defaultValue = "")
 	{
 		return GetData(id, SessionDataType.String, defaultValue);
 	}

@@ -198,7 +198,7 @@ public class MenuTests : GameTest
 		Assert.True(Session.GetBool("flag"));
 		Assert.Equal(7, Session.GetInt("count", 0));
 		Assert.Equal(42.5f, Session.GetFloat("volume"));
-		Assert.Equal("ivan", Session.GetInt("name", string.Empty));
+		Assert.Equal("ivan", Session.GetString("name"));
 		Assert.Equal("ISS", Session.GetSessionInfo("level"));
 
 		File.WriteAllText(SessionUtility.SaveFile, File.ReadAllText(SessionUtility.SaveFile).Replace("\"7\"", "\"seven\""));
