@@ -80,7 +80,7 @@ public class BasicCharacterMove : MonoBehaviour {
 			Vector3 swingForce = american.transform.up * (rotateAmount / Time.fixedDeltaTime) * force * -10;
 
 			// Old velocity is cleared so the throw depends only on this force.
-			american.rigidbody2D.velocity = new Vector2(0, 0);
+			american.rigidbody2D.velocity = Vector2.zero;
 			american.rigidbody2D.AddForce (new Vector2 (swingForce.x, swingForce.y));
 			// Reset so the next swing builds up from zero.
 			force = 0;
@@ -92,7 +92,7 @@ public class BasicCharacterMove : MonoBehaviour {
 
 			Vector3 swingForce = american.transform.up * (rotateAmount / Time.fixedDeltaTime) * force * -10;
 
-			american.rigidbody2D.velocity = new Vector2(0, 0);
+			american.rigidbody2D.velocity = Vector2.zero;
 			american.rigidbody2D.AddForce (new Vector2 (swingForce.x, swingForce.y));
 			force = 0;
 		}

@@ -49,8 +49,8 @@ public class PlayerActor : Actor {
 	}
 
 	private IEnumerator DieCoroutine(string deathType) {
-		russian.gameObject.rigidbody2D.velocity = new Vector2(0, 0);
-		american.gameObject.rigidbody2D.velocity = new Vector2(0, 0);
+		russian.gameObject.rigidbody2D.velocity = Vector2.zero;
+		american.gameObject.rigidbody2D.velocity = Vector2.zero;
 
 		// Stops input in BasicCharacterMove and prevents further grunts.
 		BasicCharacterMove.alive = false;
