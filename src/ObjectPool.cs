@@ -32,9 +32,9 @@ public class ObjectPool : MonoBehaviour {
             // Unity's null check is false once the holder is destroyed, so a new holder is made.
             if (!usedTransform)
             {
-                usedTransform = (new GameObject("Used")).transform;
+                usedTransform = new GameObject("Used").transform;
                 usedTransform.SetTransformParent(transform);
-            };
+            }
             return usedTransform;
         }
     }
@@ -45,9 +45,9 @@ public class ObjectPool : MonoBehaviour {
         {
             if (!freeTransform)
             {
-                freeTransform = (new GameObject("Free")).transform;
+                freeTransform = new GameObject("Free").transform;
                 freeTransform.SetTransformParent(transform);
-            };
+            }
             return freeTransform;
         }
     }
@@ -71,7 +71,7 @@ public class ObjectPool : MonoBehaviour {
         {
             // Fresh instances start in whatever active state poolObject has.
             request = Instantiate(poolObject) as GameObject;
-        };
+        }
 
         // Add to used list.
         Used.Add(request);
@@ -101,7 +101,7 @@ public class ObjectPool : MonoBehaviour {
         } else
         {
             RecycleImmediately(target);
-        };
+        }
     }
 
     private void RecycleImmediately(GameObject target)
@@ -111,7 +111,7 @@ public class ObjectPool : MonoBehaviour {
         if (Used.Contains(target))
         {
             Used.Remove(target);
-        };
+        }
         // No duplicate check, so recycling twice lists the object twice in Free and hands it out
         // twice.
         Free.Add(target);
