@@ -49,7 +49,7 @@ public static class SessionUtility
 				return System.IO.Path.Combine(SaveDirectory, SaveFileName + ".txt");
 			}
 
-			return files.Length > 0 ? files[0] : string.Empty;
+			return files[0];
 		}
 	}
 	#endregion
